@@ -1,0 +1,11 @@
+namespace Obsalin
+{
+    public class CyraVoUser
+    {
+        public CyraVoUserData data
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Obsalin
+{
+    public partial class CyraVoUserData
+    {
+        public CyraVoShowroomAddress showroom_address
+        {
+            get;
+            set;
+        }
+    }
+}

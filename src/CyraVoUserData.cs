@@ -1,0 +1,11 @@
+namespace Obsalin
+{
+    public partial class CyraVoUserData
+    {
+        public string lang
+        {
+            get;
+            set;
+        }
+    }
+}
