@@ -7,7 +7,7 @@ namespace Obsalin
     public partial class FrmCyraVo : FrmWithCallBack
     {
 
-        void ResetToIdleState()
+        void StopScrape()
         {
             Session.IsStopScroll = true;
             Session.IsProcessing = false;

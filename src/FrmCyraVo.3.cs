@@ -241,7 +241,7 @@ namespace Obsalin
                 }
                 step = 25;
                 Browser.WebView.CoreWebView2.Navigate(URL);
-                string message = BaseConfig<UiText>.Current.Completed.Replace("", ToolName);
+                string message = BaseConfig<UiText>.Current.Completed.Replace("{0}", ToolName);
                 AddLog(message, "", true);
                 ShowSuccessDialog(message, true);
             }

@@ -164,7 +164,7 @@ namespace Obsalin {
 
         public void TranslateForm() {
 
-            var ct = Sunny.UI.BaseConfig<CT>.Current;
+            var ct = Sunny.UI.BaseConfig<UiText>.Current;
 
             this.Text = ct.Options;
             this.TabOptions.Text = ct.Options;
@@ -209,7 +209,7 @@ namespace Obsalin {
                 
             } catch (Exception ex) { App.Debug("Ex: " + ex.Message, Module1.SERT("蓚蓭蓭蓰蓭", 432243871)); }
 
-            this.FilterPhoneInitialInfo.Text = text + Module1.SERT("辶難", 827980360) + Sunny.UI.BaseConfig<CT>.Current.PhoneInitial;  
+            this.FilterPhoneInitialInfo.Text = text + Module1.SERT("辶難", 827980360) + Sunny.UI.BaseConfig<UiText>.Current.PhoneInitial;  
         }
 
         protected override void Dispose(bool disposing) {
