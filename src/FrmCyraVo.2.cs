@@ -33,7 +33,7 @@ namespace Obsalin
         {
             BtnContinue.Visible = false;
 
-            if (Session.LastProcess == "")
+            if (Session.Targets.Count > 0)
             {
                 Category.Enabled = false;
                 LimitResults.Enabled = false;

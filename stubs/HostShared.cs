@@ -144,7 +144,7 @@ namespace Obsalin
         public void InitFilterUrl(string[] urls, CoreWebView2WebResourceContext context)
         {
             foreach (string url in urls.Where(u => u != ""))
-                WebView.CoreWebView2.AddWebResourceRequestedFilter(url, context);
+                WebView.CoreWebView2.AddWebResourceRequestedFilter("*" + url + "*", context);
         }
 
         public Task NavigateAndWaitAsync(string url, int timeout) =>

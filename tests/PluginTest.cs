@@ -26,6 +26,7 @@ namespace Obsalin.Tests
     {
         protected readonly List<string> Messages = new List<string>();
         private readonly List<Form> forms = new List<Form>();
+        private readonly List<Func<Form, bool>> dialogActions = new List<Func<Form, bool>>();
         private StandInSite site;
         private System.Windows.Forms.Timer closer;
 
@@ -33,6 +34,7 @@ namespace Obsalin.Tests
         public void OpenDialogCloser()
         {
             Messages.Clear();
+            dialogActions.Clear();
             forms.Clear();
             string sessions = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Sessions");
             if (Directory.Exists(sessions))
@@ -40,6 +42,8 @@ namespace Obsalin.Tests
             closer = new System.Windows.Forms.Timer { Interval = 100 };
             closer.Tick += (s, e) =>
             {
+                foreach (Form dialog in Application.OpenForms.OfType<Form>().Where(f => f.Modal).ToList())
+                    dialogActions.RemoveAll(act => act(dialog));
                 foreach (var dialog in Application.OpenForms.OfType<UIMessageForm>().ToList())
                 {
                     Messages.Add(dialog.Controls.OfType<Label>().Single().Text);
@@ -63,6 +67,16 @@ namespace Obsalin.Tests
             string file = Path.GetTempFileName();
             File.WriteAllLines(file, lines);
             site = new StandInSite(file, 18081);
+        }
+
+        /// <summary>Does the action once on the next modal dialog of type T, as a user would.</summary>
+        protected void OnDialog<T>(Action<T> action) where T : Form =>
+            dialogActions.Add(f => f is T dialog && Do(() => action(dialog)));
+
+        private static bool Do(Action action)
+        {
+            action();
+            return true;
         }
 
         protected static string Item(int page, int id, string phone = "") => page + "\t" + id + "\tShop " + id + "\t" + phone + "\tStreet " + id;
