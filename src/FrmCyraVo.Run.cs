@@ -1,6 +1,5 @@
 using ClosedXML.Excel;
 using Newtonsoft.Json;
-using Obsalin.Shared;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

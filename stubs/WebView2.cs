@@ -17,7 +17,7 @@ using Microsoft.Web.WebView2.Core;
 
 namespace Microsoft.Web.WebView2.Core
 {
-    public enum CoreWebView2WebResourceContext { All, Document, Stylesheet, Image, Media, Font, Script, XmlHttpRequest, Fetch }
+    public enum CoreWebView2WebResourceContext { All }
 
     public class CoreWebView2
     {
@@ -138,10 +138,6 @@ namespace WebView2.DevTools.Dom
         public PageNode(IElement element) => this.element = element;
 
         public string InnerText => Regex.Replace(element.TextContent, "\\s+", " ").Trim();
-        public string TextContent => element.TextContent;
-        public string InnerHtml => element.InnerHtml;
         public string Href => (element as IHtmlAnchorElement)?.Href ?? element.GetAttribute("href");
-        public string Src => (element as IHtmlImageElement)?.Source ?? element.GetAttribute("src");
-        public string GetAttribute(string name) => element.GetAttribute(name);
     }
 }

@@ -54,5 +54,18 @@ namespace Obsalin.Tests
             Assert.That(Get<UIComboBox>(plugin.FrmPlugin, "Category").Enabled, Is.True);
             Assert.That(Messages, Is.Empty);
         }
+
+        [Test]
+        public void FilterUrlsOfTheSettingsBlockTheSite()
+        {
+            StartSite(Item(1, 1));
+            AppPlugin plugin = NewPlugin("filter");
+            plugin.FrmPlugin.Session.Cfg.FilterUrls = "example.org|127.0.0.1:18081";
+
+            plugin.Start();
+            WaitForCompletion();
+
+            Assert.That(Results(plugin), Is.Empty);
+        }
     }
 }

@@ -13,6 +13,7 @@ namespace Obsalin.Tests
             first.FrmPlugin.Session.Cfg.IntervalDetailMin = first.FrmPlugin.Session.Cfg.IntervalDetailMax = 1;
             first.Start();
             WaitFor(() => Results(first).Count == 1);
+            Click(first.FrmPlugin, "BtnProses");
             first.Stop();
 
             AppPlugin second = NewPlugin("resume");
