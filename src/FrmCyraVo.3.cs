@@ -248,6 +248,7 @@ namespace Obsalin
             catch (Exception ex)
             {
                 AddLog(string.Format(BaseConfig<UiText>.Current.UnknownException, step, ex.Message), Module1.SERT("Ⴕႂႂ႟ႂ", 857280752), true);
+                StopScrape();
             }
         }
     }

@@ -125,7 +125,7 @@ namespace Obsalin
             LblOptions.Text = ui.Options;
             IsSaveOnlyHasPhone.Text = ui.IsSaveOnlyHasPhone;
             LblInterval.Text = ui.Interval;
-            LblIntervalList.Text = ui.GetDetail;
+            LblIntervalList.Text = ui.GetList;
             LblIntervalNextPage.Text = ui.NextPage;
             LblIntervalDetail.Text = ui.GetDetail;
             LblSecond1.Text = ui.Seconds;

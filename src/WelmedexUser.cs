@@ -4,9 +4,9 @@ namespace Obsalin
     public class WelmedexUser
 	{
         [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
-        private WelmedexUser _data;
+        private WelmedexUserData _data;
 
-        public WelmedexUser data
+        public WelmedexUserData data
         {
             get
             {
