@@ -25,10 +25,8 @@ namespace Obsalin
 
         public string Name()
         {
-            String code = Account.Code;
-            // The suffix is the SERT-decoded text followed by the account id.
-            String suffix = Module1.SERT("ٞ", 1585907311) + Account.Id;
-            return code + suffix;
+            // The code, then the SERT-decoded text, then the account id.
+            return Account.Code + Module1.SERT("ٞ", 1585907311) + Account.Id;
         }
 
         public FrmTemplate PluginForm()

@@ -22,7 +22,7 @@ namespace Obsalin
                 ProgressState progress = new ProgressState();
                 progress.Owner = this;
                 step = 1;
-                int info = 0;
+                int number = 0;
                 progress.Total = Session.Targets.Count;
                 Invoke(new Action(progress.ShowTotal));
                 step = 2;
@@ -35,9 +35,9 @@ namespace Obsalin
                     step = 3;
                     context.Dt = target.Adapt<Lead>();
                     Lead dt = context.Dt;
-                    ++info;
+                    ++number;
                     URL = dt.Url;
-                    AddLog(string.Format("{0}. {1}/{2}. {3}", BaseConfig<UiText>.Current.GetDetail, info, progress.Total, dt.Name), Module1.SERT("布帤帬帥", 166026826), true);
+                    AddLog(string.Format("{0}. {1}/{2}. {3}", BaseConfig<UiText>.Current.GetDetail, number, progress.Total, dt.Name), Module1.SERT("布帤帬帥", 166026826), true);
                     await Browser.NavigateAndWaitAsync(dt.Url, 30000);
                     await Task.Delay(500);
                     if (!Session.IsProcessing)
@@ -70,12 +70,12 @@ namespace Obsalin
                         HtmlElement addressElement = await Driver.WaitElementSafe("", false, 30000);
                         if (addressElement != null)
                         {
-                            string latAndLng = await addressElement.EvaluateFunctionAsync<string>("function(e){ return e.innerText }", addressElement);
-                            dt.City = latAndLng.GetBefore(Module1.SERT("鍋", 1969918785)).ReplaceByEmpty(new string[]
+                            string addressText = await addressElement.EvaluateFunctionAsync<string>("function(e){ return e.innerText }", addressElement);
+                            dt.City = addressText.GetBefore(Module1.SERT("鍋", 1969918785)).ReplaceByEmpty(new string[]
                             {
                                 ""
                             });
-                            dt.Address = latAndLng.GetAfter(Module1.SERT("피", 50320694)).ReplaceByEmpty(new string[]
+                            dt.Address = addressText.GetAfter(Module1.SERT("피", 50320694)).ReplaceByEmpty(new string[]
                             {
                                 dt.City
                             }).TrimEnd().TrimEnd(new char[]
@@ -90,9 +90,9 @@ namespace Obsalin
                         HtmlElement mapElement = await Driver.FindElementSafe("", false);
                         if (mapElement != null)
                         {
-                            string latAndLng2 = await mapElement.GetAttributeAsync(Module1.SERT("\uE29D\uE287\uE290\uE293", 495182581));
-                            dt.Latitude = StringHelper.GetBetween(latAndLng2, Module1.SERT("擠擭擸撱", 1164076172), Module1.SERT("塹", 1045125215));
-                            dt.Longitude = latAndLng2.GetAfter(Module1.SERT("⒳⒱Ⓒⓢ", 103556319));
+                            string latAndLng = await mapElement.GetAttributeAsync(Module1.SERT("\uE29D\uE287\uE290\uE293", 495182581));
+                            dt.Latitude = StringHelper.GetBetween(latAndLng, Module1.SERT("擠擭擸撱", 1164076172), Module1.SERT("塹", 1045125215));
+                            dt.Longitude = latAndLng.GetAfter(Module1.SERT("⒳⒱Ⓒⓢ", 103556319));
                         }
                         step = 10;
                         HtmlElement phoneElement = await Driver.FindElementSafe("", false);
@@ -137,16 +137,15 @@ namespace Obsalin
                         dt.Search = Session.SearchKeyword;
                         dt.Category = Session.Category;
                         step = 16;
-                        string FormatPhone = StringHelper.GetBetween(Session.Cfg.PhoneFormat, Module1.SERT("\uDC10", 1881726011), Module1.SERT("䐞", 749356087));
+                        string prefix = StringHelper.GetBetween(Session.Cfg.PhoneFormat, Module1.SERT("\uDC10", 1881726011), Module1.SERT("䐞", 749356087));
                         step = 17;
                         if (!string.IsNullOrEmpty(dt.Phone))
                         {
-                            if (!Regex.IsMatch(dt.Phone, "" + FormatPhone + Module1.SERT("뇳뇑", 183153039) + FormatPhone))
+                            if (!Regex.IsMatch(dt.Phone, "" + prefix + Module1.SERT("뇳뇑", 183153039) + prefix))
                             {
-                                int length = FormatPhone.Replace(Module1.SERT("\uF374", 197718879), "").Length;
-                                string LenF = "" + length.ToString() + Module1.SERT("閂", 939169279);
-                                string text2 = Regex.Replace(dt.Phone, LenF, "");
-                                dt.Phone = FormatPhone + text2;
+                                int length = prefix.Replace(Module1.SERT("\uF374", 197718879), "").Length;
+                                string lengthPattern = "" + length.ToString() + Module1.SERT("閂", 939169279);
+                                dt.Phone = prefix + Regex.Replace(dt.Phone, lengthPattern, "");
                             }
                             dt.Phone = dt.Phone.ReplaceByEmpty(new string[]
                             {
@@ -157,18 +156,17 @@ namespace Obsalin
                                 Module1.SERT("⧎", 338962919),
                                 Module1.SERT("雴", 288528090)
                             });
-                            string Start = Module1.SERT("箆", 515275736) + FormatPhone;
-                            dt.Phone = Regex.Replace(dt.Phone, Start, Module1.SERT("햐", 39179680));
+                            string prefixPattern = Module1.SERT("箆", 515275736) + prefix;
+                            dt.Phone = Regex.Replace(dt.Phone, prefixPattern, Module1.SERT("햐", 39179680));
                         }
                         step = 18;
                         if (!string.IsNullOrEmpty(dt.Phone2))
                         {
-                            if (!Regex.IsMatch(dt.Phone2, "^(X|\\+)?" + FormatPhone + Module1.SERT("䤝䤿", 355682657) + FormatPhone))
+                            if (!Regex.IsMatch(dt.Phone2, "^(X|\\+)?" + prefix + Module1.SERT("䤝䤿", 355682657) + prefix))
                             {
-                                int length2 = FormatPhone.Replace(Module1.SERT("㐊", 16397345), "").Length;
-                                string LenF2 = Module1.SERT("ẛỬẛảẼ", 447880903) + length2.ToString() + Module1.SERT("Ⰲ", 1178152063);
-                                string text4 = Regex.Replace(dt.Phone2, LenF2, "");
-                                dt.Phone2 = FormatPhone + text4;
+                                int length2 = prefix.Replace(Module1.SERT("㐊", 16397345), "").Length;
+                                string lengthPattern2 = Module1.SERT("ẛỬẛảẼ", 447880903) + length2.ToString() + Module1.SERT("Ⰲ", 1178152063);
+                                dt.Phone2 = prefix + Regex.Replace(dt.Phone2, lengthPattern2, "");
                             }
                             dt.Phone2 = dt.Phone2.ReplaceByEmpty(new string[]
                             {
@@ -179,8 +177,8 @@ namespace Obsalin
                                 Module1.SERT("仒", 703221499),
                                 Module1.SERT("梁", 1858103471)
                             });
-                            string Start2 = Module1.SERT("裚", 1047431300) + FormatPhone;
-                            dt.Phone2 = Regex.Replace(dt.Phone2, Start2, Module1.SERT("픵", 326489349));
+                            string prefixPattern2 = Module1.SERT("裚", 1047431300) + prefix;
+                            dt.Phone2 = Regex.Replace(dt.Phone2, prefixPattern2, Module1.SERT("픵", 326489349));
                         }
                         step = 21;
                         if (!string.IsNullOrEmpty(dt.Phone))
@@ -195,8 +193,8 @@ namespace Obsalin
                             dt.Phone2 = null;
                         }
                         step = 30;
-                        Lead AddressDuplicate = Result.Datas.Where(new Func<Lead, bool>(context.IsSameLead)).FirstOrDefault();
-                        if (AddressDuplicate != null)
+                        Lead duplicate = Result.Datas.Where(context.IsSameLead).FirstOrDefault();
+                        if (duplicate != null)
                         {
                             AddLog(string.Format("{0}. {1}. {2}", step, dt.Url, BaseConfig<UiText>.Current.DuplicateData), Module1.SERT("탖탱탹탰", 1874710687), true);
                             Session.Targets.RemoveAll(context.IsDuplicateTarget);

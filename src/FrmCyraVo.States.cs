@@ -133,7 +133,7 @@ namespace Obsalin
             public FrmCyraVo Owner;
             public int inSecond;
 
-            public void ft()
+            public void Show()
             {
                 Owner.Waiting.Tag = inSecond;
                 Owner.Waiting.Text = string.Format(UiText.Current.Waiting, inSecond);

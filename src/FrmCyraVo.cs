@@ -42,7 +42,7 @@ namespace Obsalin
             WaitingState waiting = new WaitingState();
             waiting.Owner = this;
             waiting.inSecond = inSecond;
-            Invoke(new Action(waiting.ft));
+            Invoke(new Action(waiting.Show));
         }
 
         public void AddLog(string Message, string Category = "Info", bool AddToDebug = true)

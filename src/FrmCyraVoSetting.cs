@@ -77,8 +77,7 @@ namespace Obsalin {
         }
 
         private void BtnReset_Click(object sender, EventArgs e) {
-            AppSettings cfg = new AppSettings();
-            this.SetCfg(cfg);
+            this.SetCfg(new AppSettings());
         }
 
         private void IsSaveOnlyHasPhone_CheckedChanged(object sender, EventArgs e) { 
@@ -88,17 +87,17 @@ namespace Obsalin {
 
         private void btnOK_Click(object sender, EventArgs e) {
 
-            int ERE001 = 0;
+            int step = 0;
 
             try {
 
-                ERE001 = 1;
+                step = 1;
 
                 this.Session.Cfg.PhoneFormat = this.PhoneFormat.Text;
                 this.Session.Cfg.FilterPhoneInitial = this.FilterPhoneInitial.Text;
                 
 
-                ERE001 = 2;
+                step = 2;
 
                 if (this.IntervalListMin.Text == Module1.SERT("世", 1951419942)) this.IntervalListMin.Text = Module1.SERT("\uEB67", 1199369046);
                 if (this.IntervalListMax.Text == Module1.SERT("㉤", 774976084)) this.IntervalListMax.Text = Module1.SERT("\u237A", 1862935375);
@@ -114,7 +113,7 @@ namespace Obsalin {
 
 
 
-                ERE001 = 3;
+                step = 3;
 
                 this.Session.Cfg.Username = this.Username.Text;
                 this.Session.Cfg.Password = this.Password.Text.EncryptRSA("");
@@ -129,7 +128,7 @@ namespace Obsalin {
 
                 this.Session.LastUpdate = DateTime.Now;
 
-            } catch (Exception ex) { App.Debug(string.Format("Ex: {0} - {1}", ERE001, ex.Message), Module1.SERT("\uEDA7\uED80\uED88\uED81", 632286702)); }
+            } catch (Exception ex) { App.Debug(string.Format("Ex: {0} - {1}", step, ex.Message), Module1.SERT("\uEDA7\uED80\uED88\uED81", 632286702)); }
 
         }
 
@@ -164,25 +163,25 @@ namespace Obsalin {
 
         public void TranslateForm() {
 
-            var ct = Sunny.UI.BaseConfig<UiText>.Current;
+            var translation = Sunny.UI.BaseConfig<UiText>.Current;
 
-            this.Text = ct.Options;
-            this.TabOptions.Text = ct.Options;
-            this.TabFilters.Text = ct.Filters;
-            this.LblLogin.Text = ct.Login;
-            this.LblUsername.Text = ct.Username;
-            this.LblPassword.Text = ct.Password;
-            this.LblOptions.Text = ct.Options;
-            this.IsSaveOnlyHasPhone.Text = ct.IsSaveOnlyHasPhone; 
-            this.LblInterval.Text = ct.Interval;
-            this.LblIntervalList.Text = ct.GetList;
-            this.LblIntervalNextPage.Text = ct.NextPage;
-            this.LblIntervalDetail.Text = ct.GetDetail;
-            this.LblSecond1.Text = ct.Seconds;
-            this.LblSecond2.Text = ct.Seconds;
-            this.LblSecond3.Text = ct.Seconds;
-            this.LblFilterUrls.Text = ct.FilterBlockedUrls;
-            this.BtnReset.Text = ct.ResetDefault;
+            this.Text = translation.Options;
+            this.TabOptions.Text = translation.Options;
+            this.TabFilters.Text = translation.Filters;
+            this.LblLogin.Text = translation.Login;
+            this.LblUsername.Text = translation.Username;
+            this.LblPassword.Text = translation.Password;
+            this.LblOptions.Text = translation.Options;
+            this.IsSaveOnlyHasPhone.Text = translation.IsSaveOnlyHasPhone; 
+            this.LblInterval.Text = translation.Interval;
+            this.LblIntervalList.Text = translation.GetList;
+            this.LblIntervalNextPage.Text = translation.NextPage;
+            this.LblIntervalDetail.Text = translation.GetDetail;
+            this.LblSecond1.Text = translation.Seconds;
+            this.LblSecond2.Text = translation.Seconds;
+            this.LblSecond3.Text = translation.Seconds;
+            this.LblFilterUrls.Text = translation.FilterBlockedUrls;
+            this.BtnReset.Text = translation.ResetDefault;
         }
 
 
