@@ -217,9 +217,7 @@ namespace Obsalin
                         }
                     }
                     step = 22;
-                    int interval = new RandomGenerator().RandomNumber(Session.Cfg.IntervalDetailMin, Session.Cfg.IntervalDetailMax);
-                    ShowWaiting(interval);
-                    await Task.Delay(interval * 1000);
+                    await Pause(Session.Cfg.IntervalDetailMin, Session.Cfg.IntervalDetailMax);
                 }
                 step = 23;
                 StopScrape();

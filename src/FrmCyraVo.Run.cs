@@ -153,6 +153,7 @@ namespace Obsalin
             }
         }
 
+        /// <summary>Waits a random number of seconds between min and max, shown by the waiting indicator.</summary>
         private async Task Pause(int min, int max)
         {
             int interval = new RandomGenerator().RandomNumber(min, max);
